@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Runs the start's commands as a player types them, from empty prefs, an empty backend and a fresh engine.
+static class Play
+{
+    public static string Folder;
+
+    static readonly string Site = Path.Combine(Root(AppContext.BaseDirectory), "stubs", "site");
+
+    // A new start of the program; with a folder, it finds what an earlier start left there.
+    public static void Start(string folder = null)
+    {
+        Folder = folder ?? Directory.CreateTempSubdirectory("shooter-test").FullName;
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Folder);
+        Environment.SetEnvironmentVariable("WEB_ROOT", Site);
+        Engine.Reset();
+        GameData.LoadDeviceData();
+        GameData.device_connected = GameData.device_start_connected = GameData.language_switched = false;
+        Scenes.Load();
+    }
+
+    // Runs the commands and answers what the program printed.
+    public static string Run(params string[] commands)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            foreach (string command in commands)
+                Commands.Run(command);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    public static string Screen() => Run("show");
+
+    static string Root(string folder) => Directory.Exists(Path.Combine(folder, "stubs")) ? folder : Root(Path.GetDirectoryName(folder.TrimEnd('/')));
+}
