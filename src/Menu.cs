@@ -111,6 +111,8 @@ public class Menu : MonoBehaviour {
 	List<GameObject> achievement_texts = new List<GameObject>();
 
 	void Start () {
+		LoadDataFromWebsite();
+
 		// The menu depends on a persistent GameData object carrying both GameDataChilliConnect and
 		// GameData. Without it, scene 0 is loaded instead.
 		if (GameObject.Find("GameData")) {
@@ -487,9 +489,27 @@ public class Menu : MonoBehaviour {
 	}
 
 	void CheckForNewMessageOfTheDay () {
+		// A message is new once it has arrived without an error and differs from the last one shown.
+		WWW message = MessageOfTheDayForLanguage();
+		new_message_of_the_day_available = message.isDone && string.IsNullOrEmpty(message.error) && message.text != GameData.previous_message_of_the_day;
+		message_of_the_day_button.SetActive(new_message_of_the_day_available);
+	}
+
+	WWW MessageOfTheDayForLanguage () {
+		switch (menu_language) {
+			case "Russian":
+			return russian_message_of_the_day;
+			case "Portuguese":
+			return portuguese_message_of_the_day;
+			default:
+			return english_message_of_the_day;
+		}
 	}
 
 	public void ShowMessageOfTheDay () {
+		PlayButtonSound();
+		message_of_the_day_text.text = MessageOfTheDayForLanguage().text;
+		message_of_the_day.SetActive(true);
 	}
 	public void CloseMessageOfTheDay () {
 		PlayButtonSound();
@@ -563,8 +583,9 @@ public class Menu : MonoBehaviour {
 			default:
 			if (Application.systemLanguage == SystemLanguage.Russian) {
 				language_settings_value.GetComponent<Text>().text = "РУССКИЙ";
+			} else {
+				language_settings_value.GetComponent<Text>().text = "中文";
 			}
-			language_settings_value.GetComponent<Text>().text = "中文";
 			break;
 		}
 		switch (GameData.blood_settings) {
