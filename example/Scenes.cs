@@ -64,9 +64,9 @@ public static class Scenes
         // Authored texts that the translator knows.
         Add<Text>("player_button", menu.main_menu.transform).text = "登录";
         menu.logout_button.AddComponent<Text>().text = "退出";
-        menu.registration_player_name.text = "NAME";
-        menu.registration_player_nickname.text = "NICKNAME";
-        menu.registration_player_email.text = "EMAIL";
+        menu.player_information_name.text = "NAME";
+        menu.player_information_nickname.text = "NICKNAME";
+        menu.player_information_email.text = "EMAIL";
         Add<AudioSource>("Click");
         Common();
     }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +44,19 @@ static class Play
     }
 
     public static string Screen() => Run("show");
+
+    public static Menu Menu => GameObject.Find("Menu").GetComponent<Menu>();
+
+    public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    // The backend's records.
+    public static string Backend() => File.ReadAllText(Path.Combine(Folder, "chilliconnect.json"));
+
+    public static string[] Registration(string name, string nickname, string email, string password) => new[]
+    {
+        "send Menu ShowRegistrationPanel", "type registration_player_name " + name, "type registration_player_nickname " + nickname,
+        "type registration_player_email " + email, "type registration_player_password " + password, "send Menu Register", "frames 10",
+    };
 
     static string Root(string folder) => Directory.Exists(Path.Combine(folder, "stubs")) ? folder : Root(Path.GetDirectoryName(folder.TrimEnd('/')));
 }

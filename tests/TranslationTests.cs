@@ -12,7 +12,7 @@ public class TranslationTests
 
         string screen = Play.Screen();
         Assert.Contains("player_button: ВОЙТИ", screen);
-        Assert.Equal("ИМЯ", GameObject.Find("Menu").GetComponent<Menu>().registration_player_name.text);
+        Assert.Equal("ИМЯ", GameObject.Find("Menu").GetComponent<Menu>().player_information_name.text);
 
         Text label = new GameObject("label").AddComponent<Text>();
         label.text = "战胜";
@@ -21,6 +21,6 @@ public class TranslationTests
 
         Play.Run("send Menu ChangeLanguage", "frames 2");
         Assert.Contains("player_button: 登录", Play.Screen());
-        Assert.Equal("NAME", GameObject.Find("Menu").GetComponent<Menu>().registration_player_name.text);
+        Assert.Equal("NAME", GameObject.Find("Menu").GetComponent<Menu>().player_information_name.text);
     }
 }

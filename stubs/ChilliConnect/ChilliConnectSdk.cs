@@ -11,7 +11,8 @@ namespace ChilliConnect
 {
     public class ChilliConnectSdk
     {
-        internal readonly Store store = Store.Load();
+        // The service: every SDK on this machine talks to the same records.
+        internal Store store => Store.Load();
 
         // The player of the last successful log-in.
         internal StoredPlayer player;
@@ -71,10 +72,22 @@ namespace ChilliConnect
     {
         public List<StoredPlayer> Players { get; set; } = new List<StoredPlayer>();
 
+        static Store loaded;
+        static string loadedFrom;
+
         static string FileName => Path.Combine(Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? "", "chilliconnect.json");
 
-        internal static Store Load() => File.Exists(FileName) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(FileName)) : new Store();
+        // Read again whenever GAME_DATA_DIR points elsewhere.
+        internal static Store Load()
+        {
+            if (loadedFrom != FileName)
+            {
+                loadedFrom = FileName;
+                loaded = File.Exists(loadedFrom) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(loadedFrom)) : new Store();
+            }
+            return loaded;
+        }
 
-        internal void Save() => File.WriteAllText(FileName, JsonSerializer.Serialize(this));
+        internal void Save() => File.WriteAllText(loadedFrom, JsonSerializer.Serialize(this));
     }
 }
