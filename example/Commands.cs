@@ -37,14 +37,18 @@ public static class Commands
                     target.SendMessage(words[2], int.TryParse(argument, out int number) ? number : argument == "" ? null : argument);
                     break;
                 case "type":
-                    target.GetComponent<InputField>().text = Rest(2);
+                    if (target.GetComponent<InputField>() == null)
+                        Console.WriteLine(words[1] + " has no input field");
+                    else
+                        target.GetComponent<InputField>().text = Rest(2);
                     break;
                 case "set":
-                    foreach (Component component in target.GetComponents<Component>())
-                    {
-                        var field = component.GetType().GetField(words[2]);
-                        field?.SetValue(component, Convert.ChangeType(Rest(3), field.FieldType, CultureInfo.InvariantCulture));
-                    }
+                    Component owner = target.GetComponents<Component>().FirstOrDefault(c => c.GetType().GetField(words[2]) != null);
+                    var field = owner?.GetType().GetField(words[2]);
+                    if (field == null)
+                        Console.WriteLine("no field " + words[2] + " on " + words[1]);
+                    else
+                        field.SetValue(owner, Convert.ChangeType(Rest(3), field.FieldType, CultureInfo.InvariantCulture));
                     break;
                 case "activate":
                     target.SetActive(bool.Parse(words[2]));
@@ -98,7 +102,7 @@ public static class Commands
                     break;
             }
         }
-        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidCastException)
+        catch (Exception e)
         {
             Console.WriteLine("cannot run \"" + line + "\": " + e.Message);
         }
