@@ -47,6 +47,7 @@ public class BackendTests
     {
         Play.Start();
         GuestAlice();
+        GameData.UnlockAchievement(2);
         Play.Run("set GameData kills 7", "send Menu Back_From_Settings", "send GameData SetPlayerData", "frames 3");
         Assert.Contains("\"Kills\":7", Play.Backend());
 
@@ -54,8 +55,9 @@ public class BackendTests
         Assert.Equal(9, GameData.kills);
 
         PlayerPrefs.SetInt("DataID", 1);
+        PlayerPrefs.SetInt("AchievementProgress_2", 0);
         Play.Run("send GameData GetPlayerData", "frames 3");
-        Assert.Equal((7, 7), (GameData.kills, PlayerPrefs.GetInt("Kills")));
+        Assert.Equal((7, 7, 1), (GameData.kills, PlayerPrefs.GetInt("Kills"), GameData.achievements_progress[2]));
     }
 
     [Fact]

@@ -48,13 +48,14 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            if (sceneToLoad is int index)
+            int? load = sceneToLoad;
+            sceneToLoad = null;
+            if (load is int index && scenes.TryGetValue(index, out var scene))
             {
-                sceneToLoad = null;
                 foreach (GameObject root in objects.Where(o => o.transform.parent == null && !o.kept).ToList())
                     Object.Destroy(root);
-                activeScene = new Scene { name = scenes[index].name, buildIndex = index };
-                scenes[index].build();
+                activeScene = new Scene { name = scene.name, buildIndex = index };
+                scene.build();
                 foreach (MonoBehaviour behaviour in Active<MonoBehaviour>())
                     behaviour.Call("OnLevelWasLoaded", index);
             }
