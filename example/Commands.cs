@@ -82,8 +82,8 @@ public static class Commands
                         Console.WriteLine("no object named " + words.ElementAtOrDefault(2));
                         return;
                     }
-                    target.SendMessage("OnCollisionEnter2D", new Collision2D { collider = other.GetComponent<Collider2D>() });
-                    other.SendMessage("OnCollisionEnter2D", new Collision2D { collider = target.GetComponent<Collider2D>() });
+                    target.SendMessage("OnCollisionEnter2D", new Collision2D { collider = other.GetComponent<Collider2D>() }, SendMessageOptions.DontRequireReceiver);
+                    other.SendMessage("OnCollisionEnter2D", new Collision2D { collider = target.GetComponent<Collider2D>() }, SendMessageOptions.DontRequireReceiver);
                     break;
                 case "online":
                     Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;

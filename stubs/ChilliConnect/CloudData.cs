@@ -13,7 +13,7 @@ namespace ChilliConnect
 
         public void SetPlayerData(SetPlayerDataRequestDesc desc, Action<SetPlayerDataRequest, SetPlayerDataResponse> success, Action<SetPlayerDataRequest, SetPlayerDataError> error)
         {
-            SetPlayerDataRequest request = new SetPlayerDataRequest { Desc = desc };
+            SetPlayerDataRequest request = new SetPlayerDataRequest();
             StoredPlayer player = sdk.LoggedIn<SetPlayerDataError>(e => error(request, e));
             if (player == null)
                 return;
@@ -25,15 +25,15 @@ namespace ChilliConnect
         // Values holds one entry for each asked key that is stored.
         public void GetPlayerData(IList<string> keys, Action<GetPlayerDataRequest, GetPlayerDataResponse> success, Action<GetPlayerDataRequest, GetPlayerDataError> error)
         {
-            GetPlayerDataRequest request = new GetPlayerDataRequest { Desc = keys };
+            GetPlayerDataRequest request = new GetPlayerDataRequest();
             StoredPlayer player = sdk.LoggedIn<GetPlayerDataError>(e => error(request, e));
             if (player != null)
-                success(request, new GetPlayerDataResponse { Values = keys.Where(player.Data.ContainsKey).Select(key => new PlayerData { Key = key, Value = new MultiTypeValue(player.Data[key]) }).ToList() });
+                success(request, new GetPlayerDataResponse { Values = keys.Where(player.Data.ContainsKey).Select(key => new PlayerData { Value = new MultiTypeValue(player.Data[key]) }).ToList() });
         }
 
         public void DeletePlayerData(DeletePlayerDataRequestDesc desc, Action<DeletePlayerDataRequest> success, Action<DeletePlayerDataRequest, DeletePlayerDataError> error)
         {
-            DeletePlayerDataRequest request = new DeletePlayerDataRequest { Desc = desc };
+            DeletePlayerDataRequest request = new DeletePlayerDataRequest();
             StoredPlayer player = sdk.LoggedIn<DeletePlayerDataError>(e => error(request, e));
             if (player == null)
                 return;

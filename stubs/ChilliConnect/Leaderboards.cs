@@ -16,7 +16,7 @@ namespace ChilliConnect
         // Keeps the player's best score on the board.
         public void AddScore(AddScoreRequestDesc desc, Action<AddScoreRequest, AddScoreResponse> success, Action<AddScoreRequest, AddScoreError> error)
         {
-            AddScoreRequest request = new AddScoreRequest { Desc = desc };
+            AddScoreRequest request = new AddScoreRequest();
             StoredPlayer player = sdk.LoggedIn<AddScoreError>(e => error(request, e));
             if (player == null)
                 return;
@@ -28,7 +28,7 @@ namespace ChilliConnect
         // Pages count from 1, 20 scores a page, best first.
         public void GetScores(GetScoresRequestDesc desc, Action<GetScoresRequest, GetScoresResponse> success, Action<GetScoresRequest, GetScoresError> error)
         {
-            GetScoresRequest request = new GetScoresRequest { Desc = desc };
+            GetScoresRequest request = new GetScoresRequest();
             if (sdk.LoggedIn<GetScoresError>(e => error(request, e)) == null)
                 return;
             List<LeaderboardScore> scores = Ranked(desc.Key).Skip((desc.Page - 1) * PageSize).Take(PageSize)
@@ -39,7 +39,7 @@ namespace ChilliConnect
         // The rank is 1 for the best score.
         public void GetPlayerScore(string key, Action<GetPlayerScoreRequest, GetPlayerScoreResponse> success, Action<GetPlayerScoreRequest, GetPlayerScoreError> error)
         {
-            GetPlayerScoreRequest request = new GetPlayerScoreRequest { Desc = key };
+            GetPlayerScoreRequest request = new GetPlayerScoreRequest();
             StoredPlayer player = sdk.LoggedIn<GetPlayerScoreError>(e => error(request, e));
             if (player == null)
                 return;

@@ -20,12 +20,12 @@ namespace ChilliConnect
             StoredPlayer player = new StoredPlayer { ChilliConnectId = NewKey(), ChilliConnectSecret = NewKey() };
             sdk.store.Players.Add(player);
             sdk.store.Save();
-            success(new CreatePlayerRequest { Desc = desc }, new CreatePlayerResponse { ChilliConnectId = player.ChilliConnectId, ChilliConnectSecret = player.ChilliConnectSecret });
+            success(new CreatePlayerRequest(), new CreatePlayerResponse { ChilliConnectId = player.ChilliConnectId, ChilliConnectSecret = player.ChilliConnectSecret });
         }
 
         public void LogInUsingChilliConnect(LogInUsingChilliConnectRequestDesc desc, Action<LogInUsingChilliConnectRequest, LogInUsingChilliConnectResponse> success, Action<LogInUsingChilliConnectRequest, LogInUsingChilliConnectError> error)
         {
-            LogInUsingChilliConnectRequest request = new LogInUsingChilliConnectRequest { Desc = desc };
+            LogInUsingChilliConnectRequest request = new LogInUsingChilliConnectRequest();
             StoredPlayer player = sdk.store.Players.Find(p => p.ChilliConnectId == desc.ChilliConnectId && p.ChilliConnectSecret == desc.ChilliConnectSecret);
             if (player == null)
             {
@@ -38,7 +38,7 @@ namespace ChilliConnect
 
         public void LogInUsingEmail(LogInUsingEmailRequestDesc desc, Action<LogInUsingEmailRequest, LogInUsingEmailResponse> success, Action<LogInUsingEmailRequest, LogInUsingEmailError> error)
         {
-            LogInUsingEmailRequest request = new LogInUsingEmailRequest { Desc = desc };
+            LogInUsingEmailRequest request = new LogInUsingEmailRequest();
             StoredPlayer player = sdk.store.Players.Find(p => p.Email != null && p.Email == desc.Email && p.Password == desc.Password);
             if (player == null)
             {
@@ -52,12 +52,12 @@ namespace ChilliConnect
         // A detail left null stays as it was; a player may set his own UserName again.
         public void SetPlayerDetails(SetPlayerDetailsRequestDesc desc, Action<SetPlayerDetailsRequest, SetPlayerDetailsResponse> success, Action<SetPlayerDetailsRequest, SetPlayerDetailsError> error)
         {
-            SetPlayerDetailsRequest request = new SetPlayerDetailsRequest { Desc = desc };
+            SetPlayerDetailsRequest request = new SetPlayerDetailsRequest();
             StoredPlayer player = sdk.LoggedIn<SetPlayerDetailsError>(e => error(request, e));
             if (player == null)
                 return;
             string problem = null;
-            if (!IsName(desc.UserName) || !IsName(desc.DisplayName) || (desc.Password != null && (desc.Password.Length < 6 || desc.Password.Length > 50)))
+            if (!IsName(desc.UserName) || !IsName(desc.DisplayName) || !IsEmail(desc.Email) || (desc.Password != null && (desc.Password.Length < 6 || desc.Password.Length > 50)))
                 problem = InvalidRequest;
             else if (desc.UserName != null && sdk.store.Players.Any(p => p != player && p.UserName == desc.UserName))
                 problem = UserNameTaken;
@@ -86,6 +86,15 @@ namespace ChilliConnect
         // 3 to 50 letters, digits, '_' or '-'.
         static bool IsName(string name) =>
             name == null || (name.Length >= 3 && name.Length <= 50 && name.All(c => char.IsLetterOrDigit(c) || c == '_' || c == '-'));
+
+        // Null (not sent), or text before '@' and a '.' in the part after it.
+        static bool IsEmail(string email)
+        {
+            if (email == null)
+                return true;
+            int at = email.IndexOf('@');
+            return at > 0 && email.IndexOf('.', at + 1) > at;
+        }
 
         static string NewKey() => Guid.NewGuid().ToString("N");
     }

@@ -10,13 +10,8 @@ namespace ChilliConnect
         public string ErrorDescription { get; internal set; }
     }
 
-    public class Request<TDesc>
-    {
-        public TDesc Desc { get; internal set; }
-    }
-
     public class CreatePlayerRequestDesc { }
-    public class CreatePlayerRequest : Request<CreatePlayerRequestDesc> { }
+    public class CreatePlayerRequest { }
     public class CreatePlayerResponse
     {
         public string ChilliConnectId { get; internal set; }
@@ -35,7 +30,7 @@ namespace ChilliConnect
         public string ChilliConnectId { get; }
         public string ChilliConnectSecret { get; }
     }
-    public class LogInUsingChilliConnectRequest : Request<LogInUsingChilliConnectRequestDesc> { }
+    public class LogInUsingChilliConnectRequest { }
     public class LogInUsingChilliConnectResponse { }
     public class LogInUsingChilliConnectError : Error { }
 
@@ -50,7 +45,7 @@ namespace ChilliConnect
         public string Email { get; }
         public string Password { get; }
     }
-    public class LogInUsingEmailRequest : Request<LogInUsingEmailRequestDesc> { }
+    public class LogInUsingEmailRequest { }
     public class LogInUsingEmailResponse
     {
         public string ChilliConnectId { get; internal set; }
@@ -65,7 +60,7 @@ namespace ChilliConnect
         public string Email { get; set; }
         public string Password { get; set; }
     }
-    public class SetPlayerDetailsRequest : Request<SetPlayerDetailsRequestDesc> { }
+    public class SetPlayerDetailsRequest { }
     public class SetPlayerDetailsResponse { }
     public class SetPlayerDetailsError : Error { }
 
@@ -98,7 +93,7 @@ namespace ChilliConnect
         public string Key { get; }
         public MultiTypeDictionary Value { get; }
     }
-    public class SetPlayerDataRequest : Request<SetPlayerDataRequestDesc> { }
+    public class SetPlayerDataRequest { }
     public class SetPlayerDataResponse { }
     public class SetPlayerDataError : Error { }
 
@@ -112,10 +107,9 @@ namespace ChilliConnect
     }
     public class PlayerData
     {
-        public string Key { get; internal set; }
         public MultiTypeValue Value { get; internal set; }
     }
-    public class GetPlayerDataRequest : Request<IList<string>> { }
+    public class GetPlayerDataRequest { }
     public class GetPlayerDataResponse
     {
         public List<PlayerData> Values { get; internal set; }
@@ -128,7 +122,7 @@ namespace ChilliConnect
 
         public string Key { get; }
     }
-    public class DeletePlayerDataRequest : Request<DeletePlayerDataRequestDesc> { }
+    public class DeletePlayerDataRequest { }
     public class DeletePlayerDataError : Error { }
 
     public class AddScoreRequestDesc
@@ -142,7 +136,7 @@ namespace ChilliConnect
         public int Score { get; }
         public string Key { get; }
     }
-    public class AddScoreRequest : Request<AddScoreRequestDesc> { }
+    public class AddScoreRequest { }
     public class AddScoreResponse { }
     public class AddScoreError : Error { }
 
@@ -153,7 +147,7 @@ namespace ChilliConnect
         public string Key { get; }
         public int Page { get; set; } = 1;
     }
-    public class GetScoresRequest : Request<GetScoresRequestDesc> { }
+    public class GetScoresRequest { }
     public class LeaderboardScore
     {
         public string ChilliConnectId { get; internal set; }
@@ -167,7 +161,7 @@ namespace ChilliConnect
     }
     public class GetScoresError : Error { }
 
-    public class GetPlayerScoreRequest : Request<string> { }
+    public class GetPlayerScoreRequest { }
     public class GetPlayerScoreResponse
     {
         public int GlobalRank { get; internal set; }

@@ -29,25 +29,19 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
             ((GameObject)original).Clone(null, position, rotation);
 
-        public static void Destroy(Object o)
+        public static void Destroy(GameObject gameObject)
         {
-            if (o is GameObject gameObject)
+            foreach (GameObject each in gameObject.Descendants().ToList())
             {
-                foreach (GameObject each in gameObject.Descendants().ToList())
-                {
-                    each.destroyed = true;
-                    Engine.objects.Remove(each);
-                }
-            }
-            else if (o is Component component)
-            {
-                component.gameObject.components.Remove(component);
-                component.destroyed = true;
+                each.destroyed = true;
+                Engine.objects.Remove(each);
             }
         }
 
-        public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).kept = true;
+        public static void DontDestroyOnLoad(GameObject o) => o.kept = true;
     }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class GameObject : Object
     {
@@ -90,10 +84,14 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => Descendants().SelectMany(o => o.components.OfType<T>()).ToArray();
 
         // Calls the method on each component that has it; an IEnumerator result runs as a coroutine.
-        public void SendMessage(string methodName, object value = null)
+        // As in the engine, a message that no component receives is reported unless the caller allows it.
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
+            bool received = false;
             foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
-                behaviour.Call(methodName, value);
+                received |= behaviour.Call(methodName, value);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.Log("SendMessage " + methodName + " has no receiver on " + name);
         }
 
         internal IEnumerable<GameObject> Descendants() =>
@@ -130,7 +128,7 @@ namespace UnityEngine
 
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
-        internal override bool alive => !destroyed && gameObject.alive;
+        internal override bool alive => gameObject.alive;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
@@ -190,11 +188,12 @@ namespace UnityEngine
         }
 
         // The engine's messages: the method is called with the value when it takes one.
-        internal void Call(string method, object value = null)
+        // Returns whether the component has the method.
+        internal bool Call(string method, object value = null)
         {
             MethodInfo info = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (info == null)
-                return;
+                return false;
             try
             {
                 object result = info.Invoke(this, info.GetParameters().Length == 1 ? new[] { value } : null);
@@ -205,6 +204,7 @@ namespace UnityEngine
             {
                 Debug.LogError(e.InnerException);
             }
+            return true;
         }
     }
 
