@@ -109,6 +109,9 @@ public class AccountTests
         Play.Run("send Menu TogglePolicy");
         Play.Run(Play.Registration("Bo", "Bob", "bob@example.com", "secret1"));
         Assert.StartsWith("One or more of the provided fields were not correctly formatted.", Play.Menu.error_message_text.text);
+        Play.Menu.error_message_text.text = "";
+        Play.Run(Play.Registration("Bob_Brown", "Bob", "not-an-address", "secret1"));
+        Assert.StartsWith("One or more of the provided fields were not correctly formatted.", Play.Menu.error_message_text.text);
 
         Play.Run(Play.Registration("Bob_Brown", "Bob", "bob@example.com", "secret1"));
         Play.Run("send Menu LogOut");

@@ -29,9 +29,12 @@ public class BackendTests
             if (i < 25)
                 others.PlayerAccounts.SetPlayerDetails(new SetPlayerDetailsRequestDesc { UserName = "Rider" + i }, (q, r) => { }, null);
             others.Leaderboards.AddScore(new AddScoreRequestDesc(i * 10, "HighScore"), (q, r) => { }, null);
+            others.Leaderboards.AddScore(new AddScoreRequestDesc(i, "MaxWave"), (q, r) => { }, null);
         }
         GuestAlice();
-        Play.Run("set GameData high_score 125", "send GameData LeaderboardsHighScore", "frames 2", "send Menu Show_Statistics", "send Menu Show_Leaderboards", "frames 5");
+        Play.Run("set GameData high_score 125", "set GameData high_wave 30", "set GameData max_bottles 7",
+            "send GameData LeaderboardsHighScore", "send GameData LeaderboardsMaxWave", "send GameData LeaderboardsBottles", "frames 2",
+            "send Menu Show_Statistics", "send Menu Show_Leaderboards", "frames 5");
 
         string[] names = Play.Menu.leaderboards_Hi_Scores_Names.text.Split('\n');
         Assert.Equal(27, names.Length);
@@ -39,7 +42,13 @@ public class BackendTests
         Assert.Equal(new[] { "Rider24", "Rider23" }, names.Skip(1).Take(2));
         Assert.Equal("250\n240\n230", string.Join("\n", Play.Menu.leaderboards_Hi_Scores_Scores.text.Split('\n').Take(3)));
         Assert.Equal(("14", "Alice", "125"), (Play.Menu.leaderboards_Hi_Scores_Player_Pos.text, Play.Menu.leaderboards_Hi_Scores_Player_Name.text, Play.Menu.leaderboards_Hi_Scores_Player_Score.text));
+        Assert.Equal(("Alice", "1", "Alice", "30"), (Play.Menu.leaderboards_Top_Waves_Names.text.Split('\n')[0], Play.Menu.leaderboards_Top_Waves_Player_Pos.text, Play.Menu.leaderboards_Top_Waves_Player_Name.text, Play.Menu.leaderboards_Top_Waves_Player_Score.text));
+        Assert.Equal(("Alice\n", "1", "7"), (Play.Menu.leaderboards_Bottles_Names.text, Play.Menu.leaderboards_Bottles_Player_Pos.text, Play.Menu.leaderboards_Bottles_Player_Score.text));
         Assert.Contains("\nleaderboards\n", Play.Screen());
+
+        Play.Run("send Menu Back_From_Leaderboards");
+        Assert.Contains("\nstatistics\n", Play.Screen());
+        Assert.DoesNotContain("\nleaderboards\n", Play.Screen());
     }
 
     [Fact]

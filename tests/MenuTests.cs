@@ -10,6 +10,12 @@ public class MenuTests
     [Fact]
     public void ModesLoadTheirScenes()
     {
+        Play.Start();
+        Boot();
+        Play.Run("send Menu Show_Mode_Select", "send Menu Back_From_Mode_Select");
+        Assert.Contains("\nmain_menu\n", Play.Screen());
+        Assert.DoesNotContain("\nmode_select\n", Play.Screen());
+
         foreach ((string mode, string scene) in new[] { ("PlaySurvival", "Survival"), ("PlayVersus", "Versus"), ("PlayBottles", "Bottles"), ("PlayRagdolls", "Ragdoll") })
         {
             Play.Start();
