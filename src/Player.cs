@@ -258,9 +258,7 @@ public class Player : MonoBehaviour {
 		}
 		else if(SceneManager.GetActiveScene().name == "Bottles") 
 		{
-			// Because && binds tighter than ||, BulletsCollideHappened alone opens refire, even
-			// after a misfire, a lost gun or death.
-			if(ShotMade == true && Misfired == false && GunLost == false && Dead == false && (SceneManager.GetActiveScene().name == "Bottles" || Enemy.Dead == true || Enemy.GunLost == true) || Rules.BulletsCollideHappened == true)
+			if(ShotMade == true && Misfired == false && GunLost == false && Dead == false && (SceneManager.GetActiveScene().name == "Bottles" || Enemy.Dead == true || Enemy.GunLost == true || Rules.BulletsCollideHappened == true))
 			{
 				FireRate -= Time.deltaTime;
 				if(FireRate <= 0)

@@ -86,15 +86,15 @@ public class ShooterTests
     }
 
     [Fact]
-    public void RefireInBottlesOpensAfterALostGunOnlyWithCollidedBullets()
+    public void RefireInBottlesStopsAfterALostGunEvenWithCollidedBullets()
     {
         Play.Start();
         Enter("PlayBottles");
-        Play.Run("press", "frames 20", "send Player LoseGun");
-        Assert.Equal(0, Count(Play.Run("frames 40", "press", "frames 1"), "sound: Shot"));
-
-        Play.Run("set Rules BulletsCollideHappened true");
+        Play.Run("press", "frames 20");
         Assert.Equal(1, Count(Play.Run("frames 40", "press", "frames 1"), "sound: Shot"));
+
+        Play.Run("set Rules BulletsCollideHappened true", "send Player LoseGun");
+        Assert.Equal(0, Count(Play.Run("frames 40", "press", "frames 1"), "sound: Shot"));
     }
 
     [Fact]
