@@ -76,8 +76,8 @@ public class GameDataChilliConnect : MonoBehaviour
         }
         else
         {
-            ping = new UnityEngine.Ping(pingAddress);
-            timeOut = 0f;
+            UnityEngine.Ping ping = new UnityEngine.Ping(pingAddress);
+            float timeOut = 0f;
             // Waits up to 10 seconds of frame time for the ping. Time.deltaTime is summed once per
             // frame, so the limit follows game time and stretches if the time scale is lowered.
             while (timeOut < 10f && !ping.isDone)
@@ -141,8 +141,8 @@ public class GameDataChilliConnect : MonoBehaviour
         }
         else
         {
-            ping = new UnityEngine.Ping(pingAddress);
-            timeOut = 0f;
+            UnityEngine.Ping ping = new UnityEngine.Ping(pingAddress);
+            float timeOut = 0f;
             while (timeOut < 10f && !ping.isDone)
             {
                 yield return null;
@@ -211,8 +211,8 @@ public class GameDataChilliConnect : MonoBehaviour
         }
         else
         {
-            ping = new UnityEngine.Ping(pingAddress);
-            timeOut = 0f;
+            UnityEngine.Ping ping = new UnityEngine.Ping(pingAddress);
+            float timeOut = 0f;
             // This check waits only 2 seconds, much shorter than the 10-second periodic check,
             // because every network call in this class waits on it before making its request.
             while (timeOut < 2f && !ping.isDone)
@@ -270,14 +270,12 @@ public class GameDataChilliConnect : MonoBehaviour
     }
 
     /// <summary>
-    /// internetPossiblyAvailable, ping and timeOut are shared by all the check coroutines. If two
-    /// checks run at once, each overwrites the others' ping and timer.
+    /// internetPossiblyAvailable is shared by all the check coroutines; each check keeps its own
+    /// ping and timer, so checks that run at once do not cut each other's wait short.
     /// </summary>
     bool internetConnectBool = true;
     bool internetPossiblyAvailable;
-    UnityEngine.Ping ping;
     const string pingAddress = "8.8.8.8";
-    float timeOut = 0.0f;
 
     public static GameDataChilliConnect Get()
     {
