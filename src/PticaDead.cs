@@ -23,7 +23,7 @@ public class PticaDead : MonoBehaviour
 				GameObject.Find ("Chip").GetComponent<AudioSource> ().Play ();
 				GameObject.Find ("PTICA").GetComponent<Animator> ().SetBool ("dead", true);
 				GetComponent<Rigidbody2D> ().isKinematic = false;
-				coll.collider.GetComponent<Rigidbody2D> ().AddTorque (Random.Range (-150f, 150f));
+				GetComponent<Rigidbody2D> ().AddTorque (Random.Range (-150f, 150f));
 				played = true;
 			}
 			// Every hit, not just the first, sets the bird to half the bullet's velocity so it is

@@ -67,8 +67,8 @@ public class RagdollFight : MonoBehaviour
 							if(selected_part.GetComponent<Rigidbody2D>() != null)
 							{
 								// Pull grows with distance to the cursor, e.g. 2 units away adds 2
-								// * 500 * fixedDeltaTime to velocity each frame.
-								selected_part.GetComponent<Rigidbody2D>().velocity += new Vector2(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - selected_part.transform.position.x,Camera.main.ScreenToWorldPoint(Input.mousePosition).y - selected_part.transform.position.y) * 500 * Time.fixedDeltaTime;
+								// * 500 * deltaTime to velocity each frame.
+								selected_part.GetComponent<Rigidbody2D>().velocity += new Vector2(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - selected_part.transform.position.x,Camera.main.ScreenToWorldPoint(Input.mousePosition).y - selected_part.transform.position.y) * 500 * Time.deltaTime;
 							}
 						
                     //if mouse is released, stop grabbing
