@@ -387,9 +387,9 @@ public class GameDataChilliConnect : MonoBehaviour
         if (GameData.device_connected == false) yield break;
         if (m_menu.registration_player_name.text != null && (!String.IsNullOrEmpty(m_menu.registration_player_name.text)))
         {
-            string m_errorMessage = ("Your device is not connected to the internet. You can create a guest account and register with that account when connection is restored.");
+            string errorMessage = ("Your device is not connected to the internet. You can create a guest account and register with that account when connection is restored.");
             
-            m_menu.ShowErrorMessage(m_errorMessage);
+            m_menu.ShowErrorMessage(errorMessage);
         }
         else
         {
@@ -462,7 +462,7 @@ public class GameDataChilliConnect : MonoBehaviour
     /// Sets only the UserName, which is how a guest is named. The name is saved to prefs only after
     /// the server accepts it, so a rejected name is not kept locally.
     /// </summary>
-    public IEnumerator SetGuestDetails(string m_guestNickName)
+    public IEnumerator SetGuestDetails(string guestNickName)
     {
         yield return StartCoroutine(StartPing());
         if (GameData.device_connected == false) yield break;
@@ -470,7 +470,7 @@ public class GameDataChilliConnect : MonoBehaviour
         System.Action<ChilliConnect.SetPlayerDetailsRequest, ChilliConnect.SetPlayerDetailsResponse> successCallback = (ChilliConnect.SetPlayerDetailsRequest request, ChilliConnect.SetPlayerDetailsResponse response) =>
         {
             print("Player details set successfully!");
-            PlayerPrefs.SetString("UserName", m_guestNickName);
+            PlayerPrefs.SetString("UserName", guestNickName);
             m_gameData.enabled = true;
             m_menu.ClosePlayerScreen();
         };
@@ -481,21 +481,21 @@ public class GameDataChilliConnect : MonoBehaviour
             print("An error occurred while setting player details: " + error.ErrorDescription);
             // Every failure shows the "name taken" message, whatever the server reported. The
             // comparison below sets the same text.
-            string matchmakingNameTaken = ("The supplied UserName has already been taken by another player.");
+            string errorMessage = ("The supplied UserName has already been taken by another player.");
 
             if (error.ErrorDescription == "UserName Taken. The supplied UserName has already taken by another player within this game.")
             {
-                matchmakingNameTaken = ("The supplied UserName has already been taken by another player.");
+                errorMessage = ("The supplied UserName has already been taken by another player.");
             }
 
             // Clearing the corner nickname makes the guest panel appear again on the next login,
             // because OnChilliConnectLoggedIn checks for that empty value.
             m_menu.corner_player_nickname.text = string.Empty;
-            m_menu.ShowErrorMessage(matchmakingNameTaken);
+            m_menu.ShowErrorMessage(errorMessage);
         };
 
         ChilliConnect.SetPlayerDetailsRequestDesc requestDesc = new ChilliConnect.SetPlayerDetailsRequestDesc();
-        requestDesc.UserName = m_guestNickName;
+        requestDesc.UserName = guestNickName;
 
         m_playerAccounts.SetPlayerDetails(requestDesc, successCallback, errorCallback);
     }
@@ -526,22 +526,22 @@ public class GameDataChilliConnect : MonoBehaviour
             // This is the default text for any error not matched below. The matches compare the
             // server's exact description text, so a change in wording on the server side falls
             // back to this message.
-            string matchmakingNameTaken = ("One or more of the provided fields were not correctly formatted. \n \n Name & NickName: 3-50 alpha, numeric, underscore or dash characters \n Email: Unique email address \n Password: 6 - 50 characters");
+            string errorMessage = ("One or more of the provided fields were not correctly formatted. \n \n Name & NickName: 3-50 alpha, numeric, underscore or dash characters \n Email: Unique email address \n Password: 6 - 50 characters");
 
             if (error.ErrorDescription == "UserName Taken. The supplied UserName has already taken by another player within this game.")
             {
-                matchmakingNameTaken = ("The supplied UserName has already been taken by another player.");
+                errorMessage = ("The supplied UserName has already been taken by another player.");
             }
             if(error.ErrorDescription == "Email Taken. The supplied Email address has already taken by another player within this game.")
             {
-                matchmakingNameTaken = ("The supplied Email address has already been taken by another player.");
+                errorMessage = ("The supplied Email address has already been taken by another player.");
             }
             if(error.ErrorDescription == "A connection could not be established.")
             {
-                matchmakingNameTaken = ("Your device is not connected to the internet. You can create a guest account and register with that account when connection is restored.");
+                errorMessage = ("Your device is not connected to the internet. You can create a guest account and register with that account when connection is restored.");
             }
 
-            m_menu.ShowErrorMessage(matchmakingNameTaken);
+            m_menu.ShowErrorMessage(errorMessage);
         };
 
         ChilliConnect.SetPlayerDetailsRequestDesc requestDesc = new ChilliConnect.SetPlayerDetailsRequestDesc();
@@ -624,29 +624,29 @@ public class GameDataChilliConnect : MonoBehaviour
             // All credential and format errors show the same "not found" text. Only a connection
             // failure gets its own message. Both spellings of the format error text ("One of more"
             // and "One or more") are matched.
-            string matchmakingNameTaken = ("Email and password combination was not found.");
+            string errorMessage = ("Email and password combination was not found.");
 
             if (error.ErrorDescription == "Invalid Request. One of more of the provided fields were not correctly formatted. The data property of the response body will contain specific error messages for each field.")
             {
-                matchmakingNameTaken = ("Email and password combination was not found.");
+                errorMessage = ("Email and password combination was not found.");
             }
 
             if (error.ErrorDescription == "Invalid Request. One or more of the provided fields were not correctly formatted. The data property of the response body will contain specific error messages for each field.")
             {
-                matchmakingNameTaken = ("Email and password combination was not found.");
+                errorMessage = ("Email and password combination was not found.");
             }
 
             if (error.ErrorDescription == "Invalid Credentials. The supplied credentials were not recognised.")
             {
-                matchmakingNameTaken = ("Email and password combination was not found.");
+                errorMessage = ("Email and password combination was not found.");
             }
 
             if (error.ErrorDescription == "A connection could not be established.")
             {
-                matchmakingNameTaken = ("Your device is not connected to the internet. You can create a guest account for now or try logging in when connection is restored.");
+                errorMessage = ("Your device is not connected to the internet. You can create a guest account for now or try logging in when connection is restored.");
             }
 
-            m_menu.ShowErrorMessage(matchmakingNameTaken);
+            m_menu.ShowErrorMessage(errorMessage);
         };
 
         ChilliConnect.LogInUsingEmailRequestDesc loginDesc = new ChilliConnect.LogInUsingEmailRequestDesc(Email, Password);
