@@ -589,10 +589,10 @@ public class GameDataChilliConnect : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite the name, this logs in with email and password. On success the new id and secret
-    /// replace the stored anonymous ones, so later starts log into this account.
+    /// Logs in with email and password. On success the new id and secret replace the stored
+    /// anonymous ones, so later starts log into this account.
     /// </summary>
-    public IEnumerator LogInUsingUserName(string Email, string Password)
+    public IEnumerator LogInUsingEmail(string Email, string Password)
     {
         yield return StartCoroutine(StartPing());
         if (GameData.device_connected == false) yield break;

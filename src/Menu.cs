@@ -364,7 +364,7 @@ public class Menu : MonoBehaviour {
 		// enable login.
 		print("试图用电子邮件登录: " + login_player_email.text);
 		if (GameData.device_start_connected) {
-			StartCoroutine(m_gameDataChilliConnect.LogInUsingUserName(login_player_email.text, login_player_password.text));
+			StartCoroutine(m_gameDataChilliConnect.LogInUsingEmail(login_player_email.text, login_player_password.text));
 		} else {
 			ShowErrorMessage("您的设备没有连接到互联网。您现在可以创建一个游客帐户，或者在恢复连接时尝试登录.");
 		}
