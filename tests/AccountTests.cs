@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 9: boot, accounts, the player screen, the error message, the overlay, the message of the day.
+// Boot, accounts, the player screen, the error message, the overlay, the message of the day.
 public class AccountTests
 {
     [Fact]

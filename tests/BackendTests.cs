@@ -4,7 +4,7 @@ using SdkCore;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13, 17 and 18: leaderboards, cloud save and score submission.
+// Leaderboards, cloud save and score submission.
 public class BackendTests
 {
     static void GuestAlice() => Play.Run("frames 200", "type guest_player_nickname Alice", "send Menu Okay", "frames 10");

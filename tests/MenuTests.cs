@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 10 to 16: the menu's screens.
+// The menu's screens.
 public class MenuTests
 {
     static void Boot() => Play.Run("offline", "frames 200", "type guest_player_nickname Alice", "send Menu Okay");

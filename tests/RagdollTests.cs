@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 27: the ragdoll fight.
+// The ragdoll fight.
 public class RagdollTests
 {
     static Vector3 At(string part) => GameObject.Find(part).transform.position;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 20 to 26: the shooter and the bird.
+// The shooter and the bird.
 public class ShooterTests
 {
     static Player Player => Play.Get<Player>("Player");
